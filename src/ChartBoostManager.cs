@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ChartBoostManager : MonoBehaviour {
+	void Start () {
+	}
+}

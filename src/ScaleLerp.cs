@@ -1,0 +1,27 @@
+using UnityEngine;
+using System.Collections;
+
+public class ScaleLerp : MonoBehaviour {
+	public Vector3 from, to;
+	public float smooth = 5;
+	private Transform myTransform;
+	
+	void Awake () {
+		myTransform = transform;
+	}
+	
+	public void Play(){
+		// Every Play restarts from 'from' instead of stacking two lerps.
+		StopAllCoroutines();
+		StartCoroutine(Scale());
+	}
+	
+	IEnumerator Scale(){
+		myTransform.localScale = from;
+		// Eases toward 'to' and stops within 0.01 of it, without snapping exactly onto it.
+		while(Vector3.Distance(myTransform.localScale,to) > 0.01f){
+			myTransform.localScale = Vector3.Lerp(myTransform.localScale, to,Time.deltaTime * smooth);
+			yield return new WaitForEndOfFrame();
+		}
+	}
+}
