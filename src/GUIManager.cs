@@ -39,6 +39,7 @@ public class GUIManager : MonoBehaviour
 	}
 	
 	void SceneLoaded() {
+		homeSwitcher.Show(true);
 	}
 	
 	private IEnumerator Start()

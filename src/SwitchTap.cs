@@ -43,7 +43,7 @@ public class SwitchTap : MonoBehaviour
 	
 	void Refresh ()
 	{
-		
+		tapInstruction.SetActive(currentWeaponID != -1 && PlayerPrefs.GetInt("ammo") > 0);
 	}
 	
 }
