@@ -24,7 +24,7 @@ public class FollowTransform : MonoBehaviour {
 
 	void Start () {
 		// The offset is fixed once at Start, from the starting placement.
-		delta = target.position -  this.transform.position;
+		delta = this.transform.position - target.position;
 	}
 
     public void Init()

@@ -39,6 +39,7 @@ public class GUIManager : MonoBehaviour
 	}
 	
 	void SceneLoaded() {
+		homeSwitcher.BroadcastMessage("Refresh");
 		homeSwitcher.Show(true);
 	}
 	
