@@ -70,16 +70,19 @@ public static class Scenes
 	/// <summary>The intro: a camera walks its path toward the hero, the clock ticks, the loader plays and loads the Game.</summary>
 	static void BuildIntro(bool trailer)
 	{
-		Add<iTweenPath>(New("Path"), p => { p.pathName = "intro"; p.nodes = new List<Vector3> { new Vector3(0, 5, 30), new Vector3(0, 3, 15), new Vector3(0, 2, 6) }; });
-		GameObject hero = New("Frank", null, 0, 0, 0);
+		// The trailer's camera comes down from above; its tracking starts once it is below y = -14.
+		float y = trailer ? -17 : 0;
+		Add<iTweenPath>(New("Path"), p => { p.pathName = "intro"; p.nodes = new List<Vector3> { new Vector3(0, 5 - 3 * y, 30), new Vector3(0, 3 + y, 15), new Vector3(0, 2 + y, 6) }; });
+		GameObject hero = New("Frank", null, 0, y, 0);
+		hero.transform.rotation = Quaternion.Euler(0, 180, 0);
 		Add<Animator>(hero, a => a.state = "Walk2");
-		GameObject bomb = New("Bomb", null, 1, 0, -2);
+		GameObject bomb = New("Bomb", null, 1, y, -2);
 		GameObject clock = New("reloj");
 		Add<TweenScale>(clock, t => { t.from = Vector3.one; t.to = Vector3.one * 2; t.enabled = false; });
 		GameObject rig = New("IntroRig", null, 0, 5, 30);
 		GameObject cam = New("Camera", rig.transform);
 		Add<Camera>(cam);
-		GameObject camIntro = New("CameraIntro", null, 3, 2, 5);
+		GameObject camIntro = New("CameraIntro", null, 3, 2 + y, 5);
 		Add<Camera>(camIntro);
 		Add<AudioSource>(clock);
 		TweenVolume tick = Add<TweenVolume>(clock, t => { t.from = 0; t.to = 1; t.enabled = false; });
@@ -178,6 +181,7 @@ public static class Scenes
 		GameObject blast2 = New("StartExplosion2", null, 2, 0, 4);
 		Add<ParticleSystem>(blast2);
 		Add<TriggerEmissionOnEnable>(blast2);
+		Add<DestroyDelayed>(blast2, d => d.delay = 8);
 		blast2.SetActive(false);
 		Add<StartJumpAnimations>(New("StartJump"), s => { s.BgMusic = GameObject.Find("Audio"); s.explosion1 = blast1; s.explosion2 = blast2; s.explosionClip = Clip("explosion"); s.skierGraphic = graphic; });
 		return skier;
@@ -191,6 +195,7 @@ public static class Scenes
 		Add<ExplosionDespawn>(go, e => e.delay = 1);
 		Add<ExplodeSoundFX>(go, e => e.soundFX = Clip(name));
 		Add<TriggerVibrationOnInit>(go);
+		Add<WeaponProperties>(go, w => w.type = name);
 		Add<ParticleSystem>(New("Particles", go.transform)).gameObject.AddComponent<ParticleSystemExploder>();
 		return Host.Prefab(go);
 	}
@@ -382,7 +387,7 @@ public static class Scenes
 		Pool(pools, "Tank", Element("Tank", g => Add<ExplodeTankTrigger>(New("Trigger", g.transform), e => { Box(e.gameObject, 4, 3, 6, true); e.explosionPrefab = Explosion("TankExplosion", 30); })), 3);
 		Pool(pools, "Snowbank", Element("Snowbank", g => { Box(g, 10, 1, 4, true); Add<Decelerator>(g); }), 3);
 		Pool(pools, "BigRamp", Element("BigRamp", g => { Box(g, 10, 2, 6, true); Add<VelocityTrigger>(g); }), 2);
-		Pool(pools, "CitySign", Element("CitySign", g => { Add<TextMesh>(g); Add<CityName>(g); }), 2);
+		Pool(pools, "CitySign", Element("CitySign", g => { Box(g, 4, 4, 1, true); Add<TextMesh>(g); Add<CityName>(g); Add<DespawnOnClick>(g); }), 2);
 		Pool(pools, "Yeti", Body("Yeti", g =>
 		{
 			Add<Animation>(g).AddClip(new AnimationClip { name = "run" }, "run");
@@ -505,7 +510,11 @@ public static class Scenes
 		GameObject mountains = New("Mountains", null, -200, 0, -200);
 		Add<Terrain>(mountains, t => t.terrainData = new TerrainData());
 		Add<TerrainNoise>(mountains);
-		Add<terrainPerlin>(mountains, t => { t.terrain = Host.Prefab(New("Peak")); t.xseed = 3.3f; t.yseed = 7.1f; });
-		Add<waterPerlin>(mountains, t => { t.terrain = Host.Prefab(New("Pond")); t.xseed = 1.7f; t.yseed = 2.9f; });
+		GameObject peak = New("Peak");
+		Add<DestroyZThreshold>(peak);
+		Add<terrainPerlin>(mountains, t => { t.terrain = Host.Prefab(peak); t.xseed = 3.3f; t.yseed = 7.1f; });
+		GameObject pond = New("Pond");
+		Add<DestroyOutOfFrustrumPoints>(pond, d => d.Points = new[] { pond.transform });
+		Add<waterPerlin>(mountains, t => { t.terrain = Host.Prefab(pond); t.xseed = 1.7f; t.yseed = 2.9f; });
 	}
 }
