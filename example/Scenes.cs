@@ -168,6 +168,7 @@ public static class Scenes
 		GameObject trace = New("SkiTrace", skier.transform);
 		Add<LineRenderer>(trace);
 		Add<SkiTrace>(trace, t => { t.skierPhysics = physics; t.groudCheck = ground; });
+		Add<AnimatedUVs>(trace);
 		GameObject spray = New("SkiSpray", skier.transform);
 		Add<ParticleSystem>(spray);
 		Add<ActivateSkiParticles>(spray, a => { a.groundCheck = ground; a.skierPhysicsProperties = physics; });
@@ -503,7 +504,6 @@ public static class Scenes
 		GameObject sky = New("Sky", null, 0, 50, -300);
 		Add<MeshRenderer>(sky);
 		Add<MoveBg>(sky, m => { m.vel = new Vector2(0.01f, 0.1f); m.amp = 0.05f; });
-		Add<AnimatedUVs>(sky);
 		GameObject clouds = New("Clouds", sky.transform);
 		Add<PerlinNoiseMove>(clouds, p => { p.amplification = new Vector3(10, 2, 0); p.timeScale = 0.1f; });
 		Add<PerlinNoiseRotation>(clouds, p => { p.amplification = Vector3.one * 4; p.timeScale = 0.1f; });

@@ -18,9 +18,12 @@ public class ScaleLerp : MonoBehaviour {
 	
 	IEnumerator Scale(){
 		myTransform.localScale = from;
-		// Eases toward 'to' and stops within 0.01 of it, without snapping exactly onto it.
+		float t = Time.realtimeSinceStartup;
+		// Eases toward 'to' and stops within 0.01 of it, without snapping exactly onto it. It steps by
+		// real time, as the busted screen plays while the game is stopped.
 		while(Vector3.Distance(myTransform.localScale,to) > 0.01f){
-			myTransform.localScale = Vector3.Lerp(myTransform.localScale, to,Time.deltaTime * smooth);
+			myTransform.localScale = Vector3.Lerp(myTransform.localScale, to,(Time.realtimeSinceStartup - t) * smooth);
+			t = Time.realtimeSinceStartup;
 			yield return new WaitForEndOfFrame();
 		}
 	}

@@ -73,5 +73,6 @@ public class SmartPool : MonoBehaviour {
 		}
 		pool.inUse.Remove(go);
 		go.SetActive(false);
+		go.transform.position = pool.transform.position;
 	}
 }

@@ -19,7 +19,7 @@ public class SpawnChunks : MonoBehaviour {
 			Vector3 skierPosition = GlobalStuff.instance.skierTransform.position;
 			for(int i = -1; i <= 1; i++){
 				for(int j = -1; j <= 1; j++){
-					Vector3 cell = new Vector3((Mathf.Round(skierPosition.x / chunkWidth) + i) * chunkWidth, 0, (Mathf.Round(skierPosition.z / chunkWidth) + j) * chunkWidth);
+					Vector3 cell = new Vector3((Mathf.Floor(skierPosition.x / chunkWidth) + i + 0.5f) * chunkWidth, 0, (Mathf.Floor(skierPosition.z / chunkWidth) + j + 0.5f) * chunkWidth);
 					if(GlobalStuff.instance.AddChunkCoordinate(cell)){
 						GameObject chunk = SmartPool.Spawn(poolName);
 						if(chunk != null){

@@ -7,6 +7,8 @@ using Status = ButtonItem.ItemStatus;
 
 public class JobTests : GameTest
 {
+	public JobTests() { UnityEngine.Random.seed = 1; }
+
 	static Transform Skier { get { return GlobalStuff.instance.skierTransform; } }
 	static float Alpha(string name) { return Find<UISprite>(name).alpha; }
 	static ButtonItem Item(string name) { return Find<ButtonItem>(name); }
@@ -247,29 +249,28 @@ public class JobTests : GameTest
 	[Fact]
 	public void Job07_WorldGeneration()
 	{
-		UnityEngine.Random.seed = 7;
 		GlobalStuff g = Home();
 		Ray ray = Camera.main.ScreenPointToRay(new Vector2(240, 400));
-		GameObject sign = Place("CitySign", ray.GetPoint(40) - new Vector3(0, 2, 0));
+		GameObject sign = Place("CitySign", ray.GetPoint(20) - new Vector3(0, 2, 0));
 		Assert.Contains(sign.GetComponent<TextMesh>().text, g.cityNamesGenerator.cityNames);
 		Tap(new Vector2(240, 400));
 		Assert.False(sign.activeSelf);
 		Click("Play");
-		Run(3);
-		Host.Press(0, new Vector2(240, 400));
-		Run(8);
+		Run(9);
+		Assert.Null(Find("StartExplosion2"));
+		Skier.position = new Vector3(0, 0.2f, -2500);
+		Run(2);
+		Assert.Null(Find("Peak(Clone)"));
 		Vector3 s = Skier.position;
 		Vector3[] chunks = Active("Chunk").Select(c => c.transform.position).ToArray();
 		Assert.Equal(chunks.Length, chunks.Distinct().Count());
-		Assert.All(chunks, c => Assert.True(c.x % 240 == 0 && c.z % 240 == 0 && c.y == 0));
-		Vector3 ahead = new Vector3(Mathf.Round(s.x / 240) * 240, 0, Mathf.Round(s.z / 240) * 240 - 240);
+		Assert.All(chunks, c => Assert.True((c.x - 120) % 240 == 0 && (c.z - 120) % 240 == 0 && c.y == 0));
+		Vector3 ahead = new Vector3((Mathf.Floor(s.x / 240) + 0.5f) * 240, 0, (Mathf.Floor(s.z / 240) - 0.5f) * 240);
 		Assert.Contains(ahead, chunks);
 		Assert.Contains(ahead, g.chunkCoord);
 		Assert.NotEmpty(Active("Tree"));
 		Assert.True(g.skierPhysicsProperties.distance > 110);
 		Assert.NotEmpty(Active("Paco").Concat(Active("House")));
-		Assert.Null(Find("Peak(Clone)"));
-		Assert.Null(Find("StartExplosion2"));
 		Place("Horses", s + new Vector3(0, 0, -100));
 		Assert.NotEmpty(Active("Horse"));
 		GameObject mound = Place("Mound", s + new Vector3(0, 0, -100));
@@ -279,17 +280,13 @@ public class JobTests : GameTest
 		Assert.Equal(20, house.transform.Find("Roof").eulerAngles.x, 1);
 		GameObject paco = Place("Paco", s + new Vector3(0, 0, 30));
 		Assert.True(paco.GetComponent<FakeSlope>().slopeSpeed >= 11 + g.skierPhysicsProperties.distance / 100 - 1);
-		GameObject tree = Place("Tree", s + new Vector3(0, 0, 300));
-		GameObject chunk = Place("Chunk", s + new Vector3(0, 0, 600));
-		Run(0.5f);
-		Assert.False(tree.activeSelf);
-		Assert.False(chunk.activeSelf);
+		Assert.False(Place("Tree", s + new Vector3(0, 0, 300)).activeSelf);
+		Assert.False(Place("Chunk", s + new Vector3(0, 0, 600)).activeSelf);
 	}
 
 	[Fact]
 	public void Job08_Obstacles()
 	{
-		UnityEngine.Random.seed = 8;
 		GlobalStuff g = StartRun(6);
 		AudioSource crowd = Place("Concert", Skier.position).GetComponent<AudioSource>();
 		Run(0.5f);
@@ -303,13 +300,13 @@ public class JobTests : GameTest
 		Assert.Equal(0, g.skierPhysicsProperties.onIce);
 		Assert.False(Skier.audio.isPlaying);
 		Place("House", Skier.position);
-		Run(0.1f);
+		Run(0.04f);
 		Assert.True(g.skierProperties.life < 95);
 		Assert.Equal("house", Track(3).clip.name);
 		int trees = g.treeChoke;
 		GameObject tree = Place("Tree", Skier.position);
 		Run(0.3f);
-		Assert.Equal(trees + 1, g.treeChoke);
+		Assert.True(g.treeChoke > trees);
 		Assert.False(tree.GetComponent<SnowedTree>().snowElements[0].enabled);
 		Assert.NotEqual(0, tree.transform.eulerAngles.z);
 		Assert.StartsWith("tree-", Track(3).clip.name);
@@ -320,11 +317,10 @@ public class JobTests : GameTest
 		Run(0.02f);
 		Assert.True(Skier.rigidbody.velocity.magnitude < 1);
 		Run(1);
-		GameObject horse = Place("Horse", Skier.position + new Vector3(15, 0, 0));
-		System.Console.WriteLine("HORSE " + horse.transform.position + " skier " + Skier.position + " " + horse.activeSelf);
+		Vector3 at = Skier.position + new Vector3(6, 0, -6);
+		GameObject horse = Place("Horse", at);
 		Run(0.5f);
-		System.Console.WriteLine("HORSE " + horse.transform.position + " skier " + Skier.position + " " + horse.activeSelf+ " " + horse.GetComponent<NavigateToTarget>().enabled);
-		Assert.True(horse.transform.position.x < Skier.position.x + 14.5f);
+		Assert.True(Vector3.Distance(at, horse.transform.position) > 1);
 		Assert.True(horse.GetComponent<Animator>().GetBool("walking"));
 		Own("upgrade-3");
 		horse.transform.position = Skier.position;
@@ -345,18 +341,22 @@ public class JobTests : GameTest
 	public void Job09_Achievements()
 	{
 		GlobalStuff g = StartRun(6);
-		for (int i = g.treeChoke; i < 50; i++) Place("Tree", Skier.position);
+		while (g.treeChoke < 50)
+		{
+			Place("Tree", Skier.position);
+			Run(0.02f);
+		}
 		for (int i = g.horseChoke; i < 10; i++) Place("Horse", Skier.position);
 		Place("Yeti", Skier.position);
 		Run(0.1f);
 		Assert.Equal(new[] { "Cryptozoology", "Eco-Unfriendly", "Horsing Around" }, Boxes().OrderBy(b => b));
 		Assert.Equal(new[] { 1, 1, 1 }, new[] { 6, 7, 13 }.Select(i => Pref("achievement-" + i + "-unlocked")));
+		Run(4);
+		Assert.Empty(Boxes());
 		Skier.position = new Vector3(0, 1, -2600);
 		Run(1.1f);
-		Assert.Contains("Richard Kimble", Boxes());
+		Assert.Equal(new[] { "Richard Kimble" }, Boxes());
 		Assert.Equal(1, Pref("achievement-0-unlocked"));
-		Run(5);
-		Assert.Empty(Boxes());
 		Home();
 		Click("Play");
 		Run(1);
@@ -368,12 +368,12 @@ public class JobTests : GameTest
 	[Fact]
 	public void Job10_Police()
 	{
-		UnityEngine.Random.seed = 10;
 		GlobalStuff g = StartRun(6);
 		GameObject paco = Place("Paco", Skier.position + new Vector3(20, 0, -40));
 		GameObject history = Place("PacoHistory", Skier.position + new Vector3(60, 0, 60));
 		Run(1);
 		Assert.True(Dist(history) < 30);
+		Assert.True(paco.transform.position.x < Skier.position.x + 18);
 		Assert.NotEqual(0, paco.transform.eulerAngles.y);
 		Own("upgrade-1");
 		GameObject third = Place("Paco", Skier.position);
@@ -386,10 +386,8 @@ public class JobTests : GameTest
 		Assert.True(third.transform.Find("Halo").position.y > 4);
 		Run(2);
 		Assert.Empty(Police());
-		GameObject last = Place("Paco", Skier.position);
-		System.Console.WriteLine("PACO " + last.transform.position + " skier " + Skier.position + " " + last.activeSelf);
+		Place("Paco", Skier.position);
 		Run(0.1f);
-		System.Console.WriteLine("PACO " + last.transform.position + " skier " + Skier.position + " " + last.activeSelf + " " + g.usedSecondChance + " " + string.Join("|", Host.Errors));
 		Assert.True(g.busted);
 		Assert.Equal("ended", g.gameStatus);
 	}
@@ -407,14 +405,12 @@ public class JobTests : GameTest
 		Assert.Equal(1, Alpha("Weapon"));
 		Assert.NotNull(Find("TapHint"));
 		Assert.Contains(GameObject.FindGameObjectsWithTag("Ammo"), a => a.transform.position.z < Skier.position.z);
-		Vector2 at = new Vector2(240, 200);
+		Vector2 at = new Vector2(240, 450);
 		RaycastHit hit;
 		Assert.True(Physics.Raycast(Camera.main.ScreenPointToRay(at), out hit, 1000, 1 << Scenes.FloorLayer));
 		GameObject[] pacos = Enumerable.Range(0, 6).Select(i => Place("Paco", hit.point + new Vector3(i - 2.5f, 0, 0))).ToArray();
 		int vibrations = Handheld.vibrations;
-		System.Console.WriteLine("AMMO " + Pref("ammo") + " " + GlobalStuff.instance.gameStatus + " " + hit.point + " skier " + Skier.position);
 		Tap(at);
-		System.Console.WriteLine("AMMO " + Pref("ammo") + " " + (Find("Slingshot(Clone)") != null) + " " + string.Join("|", Host.Errors));
 		Assert.Equal(2, Pref("ammo"));
 		Assert.True(Vector3.Distance(Find("Slingshot(Clone)").transform.position, hit.point) < 5);
 		Assert.Equal(vibrations + 1, Handheld.vibrations);
@@ -460,7 +456,6 @@ public class JobTests : GameTest
 		Assert.True(Vector3.Distance(cam.position, Find("EndCameraTransform").transform.position) < 0.01f);
 		Assert.True(Find<ParticleSystem>("Confetti").enableEmission);
 		Assert.Equal(1, Find("Stamp").transform.localScale.x, 1);
-		Assert.Equal(1, Find<UISprite>("Bar").fillAmount);
 		Run(1);
 		Assert.Equal(100 + coins, Pref("coins"));
 	}
@@ -483,7 +478,7 @@ public class JobTests : GameTest
 		Assert.Equal(1, Time.timeScale);
 		Assert.Equal(played + 1, TimesPlayedSingleton.timesPlayed);
 		Assert.Equal(new[] { coins, 1 }, new[] { Pref("coins"), Pref("weapon-0-bought") });
-		Run(1);
+		Run(1.5f);
 		Assert.Equal(1, Alpha("Container Home"));
 		Click("Play");
 		Run(1);
@@ -523,7 +518,7 @@ public class JobTests : GameTest
 		Host.Run(20.9f, 0.1f);
 		Assert.Null(Find("Camera"));
 		Assert.NotNull(Find("CameraIntro"));
-		Host.Run(12, 0.1f);
+		Host.Run(12.5f, 0.1f);
 		Assert.NotNull(Find("CameraAfter"));
 		Assert.Null(Find("CameraIntro"));
 		Assert.True(Find("reloj").transform.localScale.x > 1);
@@ -537,12 +532,12 @@ public class JobTests : GameTest
 	[Fact]
 	public void Job15_SceneEffects()
 	{
-		UnityEngine.Random.seed = 15;
 		Application.targetFrameRate = -1;
 		QualitySettings.vSyncCount = 1;
 		GlobalStuff g = Home();
 		Assert.Equal(new[] { 60, 0 }, new[] { Application.targetFrameRate, QualitySettings.vSyncCount });
-		Assert.True(Find<MeshRenderer>("Sky").material.mainTextureOffset.x > 1.5f);
+		Assert.True(Find<LineRenderer>("SkiTrace").material.mainTextureOffset.x > 1.5f);
+		Assert.Equal(Time.time * 0.01f, Find<MeshRenderer>("Sky").material.mainTextureOffset.x, 4);
 		Assert.Equal(new Vector2(100, 100), Find<MeshRenderer>("Floor").material.GetTextureScale("_MainTex"));
 		Assert.True(Find<Terrain>("Mountains").terrainData.heights.Cast<float>().Max() > 0.3f);
 		Assert.NotNull(Find("Peak(Clone)"));

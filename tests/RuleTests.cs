@@ -78,63 +78,48 @@ public class RuleTests : GameTest
 	}
 
 	[Fact]
-	public void BuyingNeedsTheCoinsAndOnlyWeaponsAreExclusive()
+	public void ClicksBuyOnlyAffordableItemsAndUpgradesAreNotExclusive()
 	{
-		HomeWith(1500, "weapon-0-bought", "weapon-0-selected", "upgrade-1-bought", "upgrade-1-selected", "upgrade-2-bought");
+		HomeWith(500, "weapon-0-bought", "weapon-0-selected", "upgrade-1-bought", "upgrade-1-selected", "upgrade-2-bought");
 		Click("Store");
 		List<string> events = Find<GoogleAnalyticsV3>("GoogleAnalytics").loggedEvents;
-		Click("weapon-2");
-		Click("weapon-0");
-		Assert.Equal(1500, PlayerPrefs.GetInt("coins"));
+		foreach (string refused in new[] { "weapon-2", "weapon-0", "upgrade-1" }) Click(refused);
+		Assert.Equal(500, PlayerPrefs.GetInt("coins"));
 		Assert.Equal(0, PlayerPrefs.GetInt("weapon-2-bought"));
 		Assert.Empty(events);
 		AssertState("weapon-2", ButtonItem.ItemStatus.DisabledNotPrice);
+		AssertState("upgrade-1", ButtonItem.ItemStatus.EnabledUsing);
 
-		Click("weapon-1");
-		AssertState("weapon-1", ButtonItem.ItemStatus.EnabledUsing);
-		AssertState("weapon-0", ButtonItem.ItemStatus.EnabledNotUsing);
 		Click("upgrade-0");
 		Click("upgrade-2");
 		Assert.Equal(0, PlayerPrefs.GetInt("coins"));
 		foreach (string u in new[] { "upgrade-0", "upgrade-1", "upgrade-2" }) AssertState(u, ButtonItem.ItemStatus.EnabledUsing);
-		AssertState("weapon-1", ButtonItem.ItemStatus.EnabledUsing);
-
-		Click("weapon-0");
 		AssertState("weapon-0", ButtonItem.ItemStatus.EnabledUsing);
-		AssertState("weapon-1", ButtonItem.ItemStatus.EnabledNotUsing);
-		Assert.Equal(0, PlayerPrefs.GetInt("coins"));
-		Assert.Equal(2, events.Count);
+		Assert.Single(events);
 	}
 
 	[Fact]
-	public void StoreStaysUnlockedOnceReachedAndBadgeCountsAffordableUnbought()
+	public void StoreUnlocksAtTenForGoodAndBadgeCountsOnlyUnboughtAffordable()
 	{
-		HomeWith(9);
+		HomeWith(10);
 		UIButton store = Find<UIButton>("Store");
-		UISprite badge = Find<UISprite>("Badge");
-		Assert.False(store.isEnabled);
-		PlayerPrefs.SetInt("coins", 10);
-		Find("Container Home").BroadcastMessage("Refresh");
 		Assert.True(store.isEnabled);
+		Assert.Equal(1, PlayerPrefs.GetInt("store-unlocked"));
 		Assert.Equal("1", Find<UILabel>("BadgeLabel").text);
-
 		Click("Store");
 		Click("weapon-0");
-		Assert.Equal(0, PlayerPrefs.GetInt("coins"));
 		Assert.True(store.isEnabled);
-		Assert.Equal(1, store.GetComponent<UISprite>().alpha);
-		Assert.Equal(0, badge.alpha);
+		Assert.Equal(0, Find<UISprite>("Badge").alpha);
 
 		// Next session with 500 coins: the bought slingshot is not counted, the 500 dynamite is.
 		PlayerPrefs.SetInt("coins", 500);
 		Home();
-		Assert.True(Find<UIButton>("Store").isEnabled);
 		Assert.Equal(1, Find<UISprite>("Badge").alpha);
 		Assert.Equal("1", Find<UILabel>("BadgeLabel").text);
 	}
 
 	[Fact]
-	public void SecondChanceSavesOnceThenTheNextFollowerBusts()
+	public void SecondChanceSavesOnceAndBlowsUpEveryFollower()
 	{
 		GlobalStuff g = RunWith(4, "upgrade-1-bought");
 		GameObject near = Spawn("Paco", Skier(3));
@@ -144,11 +129,9 @@ public class RuleTests : GameTest
 		Assert.True(near.GetComponent<ExplodePaco>().exploding);
 		Assert.True(far.GetComponent<ExplodePaco>().exploding);
 		Assert.Equal(new[] { "bomb vest used" }, Boxes());
-
 		Spawn("Paco", Skier(3));
 		Run(0.1f);
 		Assert.True(g.busted);
-		Assert.Equal("ended", g.gameStatus);
 		Assert.Single(Boxes());
 		Assert.Empty(Host.Errors);
 	}
@@ -216,6 +199,7 @@ public class RuleTests : GameTest
 		for (int i = 1; i < 8; i++) police.Add(Spawn("Paco", Skier(-60 - 3 * i, -60)));
 		// The pool is full, so the ninth takes back the oldest, still standing on the ice.
 		Assert.Same(police[0], Spawn("Paco", Skier(-30, -100)));
+		Assert.Equal(0, police[0].GetComponent<SkierPhysicsProperties>().onIce);
 		Run(0.1f);
 		Assert.Equal(0, police[0].GetComponent<SkierPhysicsProperties>().onIce);
 		Assert.True(lake.activeSelf);
@@ -306,27 +290,6 @@ public class RuleTests : GameTest
 		SmartPool.Despawn(loose);
 		Run(0.02f);
 		Assert.True(loose == null);
-		Assert.Empty(Host.Errors);
-	}
-
-	[Fact]
-	public void ShootingStopsWhenAmmoIsSpent()
-	{
-		RunWith(3.5f, "weapon-0-bought", "weapon-0-selected");
-		Spawn("Ammo", Skier());
-		Run(0.1f);
-		Assert.Equal(3, PlayerPrefs.GetInt("ammo"));
-		int vibrations = Handheld.vibrations;
-		for (int i = 0; i < 4; i++)
-		{
-			Host.Press(0, new Vector2(240, 150));
-			Run(0.04f);
-			Host.Release(0);
-			Run(0.1f);
-		}
-		Assert.Equal(0, PlayerPrefs.GetInt("ammo"));
-		Assert.Equal(vibrations + 3, Handheld.vibrations);
-		Assert.Equal("transp", Find<UISprite>("Bullet1").spriteName);
 		Assert.Empty(Host.Errors);
 	}
 

@@ -178,8 +178,8 @@ namespace UnityEngine
 	/// <summary>The device's movie player and vibrator: what was asked of them is recorded.</summary>
 	public static class Handheld
 	{
-		public static string playedMovie { get; private set; }
-		public static int vibrations { get; private set; }
+		public static string playedMovie { get; internal set; }
+		public static int vibrations { get; internal set; }
 
 		public static bool PlayFullScreenMovie(string path, Color bgColor, FullScreenMovieControlMode controlMode)
 		{

@@ -21,6 +21,7 @@ namespace UnityEngine
 		static readonly List<Object> destroyQueue = new List<Object>();
 		internal static int deferWake;
 		static string pendingScene;
+		static int pendingFrame;
 		static AsyncOperation pendingOp;
 		static float gameTime;
 
@@ -92,6 +93,9 @@ namespace UnityEngine
 			pendingScene = null;
 			Time.timeScale = 1; Time.time = Time.fixedTime = gameTime = Time.realtimeSinceStartup = 0; Time.frameCount = 0;
 			Input.Clear();
+			SetScreen(480, 800);
+			Handheld.playedMovie = null;
+			Handheld.vibrations = 0;
 			PlayerPrefs.Load(null);
 			Physics.Reset();
 		}
@@ -135,7 +139,7 @@ namespace UnityEngine
 			foreach (Object o in destroyQueue.ToArray()) DestroyNow(o);
 			destroyQueue.Clear();
 			Input.EndFrame();
-			if (pendingScene != null)
+			if (pendingScene != null && Time.frameCount >= pendingFrame)
 			{
 				string scene = pendingScene;
 				AsyncOperation op = pendingOp;
@@ -145,9 +149,11 @@ namespace UnityEngine
 			}
 		}
 
-		internal static AsyncOperation QueueLoad(string name)
+		/// <summary>A load happens at the end of the frame; an asynchronous one a frame later, its loading screen up meanwhile.</summary>
+		internal static AsyncOperation QueueLoad(string name, bool async)
 		{
 			pendingScene = name;
+			pendingFrame = Time.frameCount + (async ? 1 : 0);
 			return pendingOp = new AsyncOperation();
 		}
 
@@ -440,9 +446,9 @@ namespace UnityEngine
 		public static int targetFrameRate = -1;
 		public static int loadedLevel { get; internal set; }
 		public static string loadedLevelName { get; internal set; }
-		public static void LoadLevel(string name) { Host.QueueLoad(name); }
-		public static void LoadLevel(int index) { Host.QueueLoad(Host.SceneName(index)); }
-		public static AsyncOperation LoadLevelAsync(string name) { return Host.QueueLoad(name); }
+		public static void LoadLevel(string name) { Host.QueueLoad(name, false); }
+		public static void LoadLevel(int index) { Host.QueueLoad(Host.SceneName(index), false); }
+		public static AsyncOperation LoadLevelAsync(string name) { return Host.QueueLoad(name, true); }
 	}
 
 	/// <summary>Saved ints and strings, written through to a plain JSON file when the host names one.</summary>
