@@ -16,7 +16,9 @@ public class CameraShaker : MonoBehaviour {
 	}
 
 	IEnumerator Shake () {
-		for (float t = 0; t < duration; t += Time.deltaTime){
+		float start = Time.realtimeSinceStartup;
+		// Real time, so a hit that ends the run and stops time still ends its shake.
+		for (float t = 0; t < duration; t = Time.realtimeSinceStartup - start){
 			float a = amp * (1 - t / duration);
 			transform.localPosition -= offset;
 			offset = new Vector3(Random.Range(-a, a), Random.Range(-a, a), Random.Range(-a, a));

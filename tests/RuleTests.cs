@@ -65,7 +65,11 @@ public class RuleTests : GameTest
 	[Fact]
 	public void StoreItemTakesOneOfFourStates()
 	{
-		HomeWith(500, "weapon-0-bought", "weapon-0-selected", "weapon-1-bought", "upgrade-3-selected");
+		HomeWith(499, "weapon-0-bought", "weapon-0-selected", "weapon-1-bought", "upgrade-3-selected");
+		Click("Store");
+		AssertState("upgrade-0", ButtonItem.ItemStatus.DisabledNotPrice);
+		Click("Back");
+		PlayerPrefs.SetInt("coins", 500);
 		Click("Store");
 		AssertState("weapon-0", ButtonItem.ItemStatus.EnabledUsing);
 		AssertState("weapon-1", ButtonItem.ItemStatus.EnabledNotUsing);
@@ -208,11 +212,14 @@ public class RuleTests : GameTest
 	[Fact]
 	public void UnlockedDistanceGoalsAreNotAnnouncedAgain()
 	{
-		GlobalStuff g = RunWith(4, "achievement-0-unlocked");
-		g.skierTransform.position = new Vector3(0, g.skierTransform.position.y, -5200);
-		Run(1.5f);
+		GlobalStuff g = RunWith(1, "achievement-0-unlocked");
+		// Far down the slope, the camera with the skier.
+		Vector3 jump = new Vector3(0, 0, -5200 - g.skierTransform.position.z);
+		g.skierTransform.position += jump;
+		g.mainCamera.transform.position += jump;
+		Run(1.1f);
 		Assert.Equal(new[] { "Frank Morris" }, Boxes());
-		Run(1.5f);
+		Run(1.1f);
 		Assert.Single(Boxes());
 		Assert.Equal(0, PlayerPrefs.GetInt("achievement-2-unlocked"));
 	}
@@ -245,14 +252,29 @@ public class RuleTests : GameTest
 		skier.life = 12;
 		Spawn("Tent", Skier(0, -8));
 		Run(0.6f);
+		Assert.Equal(1, g.tentCounter);
 		Assert.Equal(12, skier.life);
+		float speed = g.skier.rigidbody.velocity.magnitude;
 		Spawn("House", Skier(0, -8));
 		Run(0.6f);
-		Assert.True(skier.life <= 0);
+		Assert.Equal(1, g.houseCounter);
+		// Half the impact speed.
+		Assert.InRange(skier.life, 11.5f - speed / 2, 12.5f - speed / 2);
+		Assert.True(skier.life < 0);
 		Assert.False(g.busted);
 		Assert.Equal("ended", g.gameStatus);
 		Assert.Equal(0, Time.timeScale);
-		Assert.Equal(1, g.houseCounter);
+	}
+
+	[Fact]
+	public void FollowerGoesBackToThePoolOnlyFarFromTheSkier()
+	{
+		GlobalStuff g = HomeWith(0);
+		GameObject kept = Spawn("Paco", Skier(0, 290)), gone = Spawn("Paco", Skier(0, 310));
+		Run(0.1f);
+		Assert.True(kept.activeSelf);
+		Assert.False(gone.activeSelf);
+		Assert.False(g.busted);
 	}
 
 	[Fact]
