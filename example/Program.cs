@@ -126,6 +126,8 @@ public static class Program
 		Show("life", g.skierProperties.life.ToString("F0"), "life " + g.skierProperties.life.ToString("F0"));
 		Show("ammo", PlayerPrefs.GetInt("ammo").ToString(), "ammo " + PlayerPrefs.GetInt("ammo"));
 		Show("coins", PlayerPrefs.GetInt("coins").ToString(), "coins " + GameObject.Find("Coins").GetComponent<UILabel>().text + " (saved " + PlayerPrefs.GetInt("coins") + ")");
+		int trees = GameObject.FindGameObjectsWithTag("Tree").Length;
+		Show("trees", (trees / 25).ToString(), "world: " + trees + " trees around the chunks near the skier");
 		GameObject[] police = GameObject.FindGameObjectsWithTag("PacoFollower");
 		float nearest = float.MaxValue;
 		foreach (GameObject p in police) nearest = Mathf.Min(nearest, Vector3.Distance(p.transform.position, g.skierTransform.position));
