@@ -57,9 +57,10 @@ public static class Scenes
 		return Add<GUIScreenSwitcher>(go, s => s.ShowAnimation = tween);
 	}
 
-	static SmartPool Pool(Transform parent, string name, GameObject prefab, int size)
+	/// <summary>A pool whose spawners skip a null spawn: once it runs out it stops spawning, leaving the copies in use alone.</summary>
+	static SmartPool Pool(Transform parent, string name, GameObject prefab, int size, PoolExceededMode mode = PoolExceededMode.StopSpawning)
 	{
-		return Add<SmartPool>(New("Pool " + name, parent), p => { p.poolName = name; p.prefab = Host.Prefab(prefab); p.size = size; p.exceededMode = PoolExceededMode.ReUse; });
+		return Add<SmartPool>(New("Pool " + name, parent), p => { p.poolName = name; p.prefab = Host.Prefab(prefab); p.size = size; p.exceededMode = mode; });
 	}
 
 	static void BuildStart()
@@ -88,7 +89,7 @@ public static class Scenes
 		TweenVolume tick = Add<TweenVolume>(clock, t => { t.from = 0; t.to = 1; t.enabled = false; });
 		GameObject wind = New("Wind");
 		Add<AudioSource>(wind);
-		TweenVolume windVolume = Add<TweenVolume>(wind, t => { t.from = 0; t.to = 1; t.enabled = false; });
+		TweenVolume windVolume = Add<TweenVolume>(wind, t => { t.from = 0; t.to = 1; });
 		GameObject loader = New("Loader");
 		Add<UISprite>(loader, s => s.alpha = 0);
 		GoToNewScene go = Add<GoToNewScene>(loader, g => { g.sceneName = "Game"; g.loadingScreen = Host.Prefab(New("LoadingScreen")); });
@@ -249,6 +250,7 @@ public static class Scenes
 		loaderFade.callWhenFinished = "TweenFinished";
 		gui.loaderMegoSwitcher = ScreenOf("LoaderMego", loader.transform);
 		GameObject standard = Sprite("LoaderStandard", loader.transform).gameObject;
+		Add<FillUISprite>(Sprite("Bar", loader.transform).gameObject, f => { f.showAtStart = true; f.duration = 1; });
 		Add<TimesPlayedSingleton>(New("TimesPlayed"), t => { t.loaderMego = gui.loaderMegoSwitcher.gameObject; t.loaderStandar = standard; });
 
 		GUIScreenSwitcher home = gui.homeSwitcher = ScreenOf("Container Home", ui);
@@ -294,7 +296,6 @@ public static class Scenes
 		gui.moneyMeters = Label("Money", b);
 		Add<AnimateOnPlayMessage>(gui.moneyMeters.gameObject, a => a.mts = false);
 		Add<ScaleLerp>(New("Stamp", b), l => { l.from = Vector3.one * 3; l.to = Vector3.one; });
-		Add<FillUISprite>(Sprite("Bar", b).gameObject, f => { f.showAtStart = true; f.duration = 1; });
 		Add<TriggerParticles>(Add<ParticleSystem>(New("Confetti", b)).gameObject);
 		Add<ReloadSceneOnClick>(New("Replay", b)).gameObject.AddComponent<UIButton>();
 
@@ -341,7 +342,7 @@ public static class Scenes
 		Add<SpawnCasualRamp>(chunk, c => c.pools = new[] { "Ramp" });
 		Add<DespawnChunk>(chunk);
 		Add<DespawnZThreshold>(chunk, d => d.zThreshold = 400);
-		Pool(pools, "Chunk", chunk, 12);
+		Pool(pools, "Chunk", chunk, 12, PoolExceededMode.ReUse);
 
 		GameObject tree = Tag(New("Tree").transform, "Tree").gameObject;
 		Box(tree, 1.5f, 6, 1.5f);
@@ -357,9 +358,9 @@ public static class Scenes
 		Pool(pools, "Paco", Paco(false), 8);
 		Pool(pools, "PacoHistory", Paco(true), 6);
 		Pool(pools, "Horse", Horse(), 70);
-		Pool(pools, "Horses", Element("Horses", g => Add<SpawnHorses>(g)), 2);
+		Pool(pools, "Horses", Element("Horses", 10, g => Add<SpawnHorses>(g)), 2);
 
-		Pool(pools, "House", Element("House", g =>
+		Pool(pools, "House", Element("House", 8, g =>
 		{
 			Tag(Box(g, 8, 6, 8), "DamageInCollision");
 			Add<CountHouseCollision>(g);
@@ -367,7 +368,7 @@ public static class Scenes
 			Add<InitHouseColliderRotate>(New("Collider", g.transform));
 			Add<InitHousePendiente>(New("Roof", g.transform, 0, 6, 0));
 		}), 6);
-		Pool(pools, "Lake", Element("Lake", g =>
+		Pool(pools, "Lake", Element("Lake", 30, g =>
 		{
 			Box(g, 30, 0.5f, 30, true);
 			Add<AudioSource>(g);
@@ -376,59 +377,73 @@ public static class Scenes
 			GameObject boat = New("Boat", g.transform);
 			Add<ShowBoat>(g, s => s.boat = boat);
 		}), 4);
-		Pool(pools, "Tire", Element("Tire", g =>
+		Pool(pools, "Tire", Element("Tire", 3, g =>
 		{
 			Box(g, 3, 2, 3, true);
 			Add<AudioSource>(g);
-			Add<TirePush>(g, t => { t.pinballSounds = new[] { Clip("pinball") }; t.tweenScale = Add<TweenScale>(g, s => { s.from = Vector3.one * 1.3f; s.enabled = false; }); });
+			Add<TirePush>(g, t => { t.pinballSounds = new[] { Clip("pinball") }; t.forceAmplifier = 2500; t.tweenScale = Add<TweenScale>(g, s => { s.from = Vector3.one * 1.3f; s.enabled = false; }); });
 		}), 6);
 		Pool(pools, "Tent", Body("Tent", g => Add<CountTentCollision>(g)), 6);
 		Pool(pools, "Deer", Body("Deer", g => { Add<CountDeerCollision>(g); Add<CountAnimalCollision>(g); }), 6);
-		Pool(pools, "Mound", Element("Mound", g => Add<ActivateRandomMound>(g, m => m.mounds = new[] { Mound(g, 4), Mound(g, 8) })), 4);
-		Pool(pools, "Tank", Element("Tank", g => Add<ExplodeTankTrigger>(New("Trigger", g.transform), e => { Box(e.gameObject, 4, 3, 6, true); e.explosionPrefab = Explosion("TankExplosion", 30); })), 3);
-		Pool(pools, "Snowbank", Element("Snowbank", g => { Box(g, 10, 1, 4, true); Add<Decelerator>(g); }), 3);
-		Pool(pools, "BigRamp", Element("BigRamp", g => { Box(g, 10, 2, 6, true); Add<VelocityTrigger>(g); }), 2);
-		Pool(pools, "CitySign", Element("CitySign", g => { Box(g, 4, 4, 1, true); Add<TextMesh>(g); Add<CityName>(g); Add<DespawnOnClick>(g); }), 2);
+		Pool(pools, "Mound", Element("Mound", 8, g => Add<ActivateRandomMound>(g, m => m.mounds = new[] { Mound(g, 4), Mound(g, 8) })), 4);
+		Pool(pools, "Tank", Element("Tank", 6, g => Add<ExplodeTankTrigger>(New("Trigger", g.transform), e => { Box(e.gameObject, 4, 3, 6, true); e.explosionPrefab = Explosion("TankExplosion", 30); })), 3);
+		Pool(pools, "Snowbank", Element("Snowbank", 10, g => { Box(g, 10, 1, 4, true); Add<Decelerator>(g); }), 3);
+		Pool(pools, "BigRamp", Element("BigRamp", 10, g => { Box(g, 10, 2, 6, true); Add<VelocityTrigger>(g); }), 2);
+		Pool(pools, "CitySign", Element("CitySign", 4, g => { Box(g, 4, 4, 1, true); Add<TextMesh>(g); Add<CityName>(g); Add<DespawnOnClick>(g); }), 2);
 		Pool(pools, "Yeti", Body("Yeti", g =>
 		{
 			Add<Animation>(g).AddClip(new AnimationClip { name = "run" }, "run");
 			Add<YetiCollision>(g);
 			Add<DespawnAfterSeconds>(g, d => d.seconds = 30);
 		}), 1);
-		Pool(pools, "Concert", Element("Concert", g =>
+		Pool(pools, "Concert", Element("Concert", 40, g =>
 		{
 			Box(g, 40, 5, 40, true);
 			Add<AudioSource>(g, a => a.volume = 0);
 			Add<CrowdSound>(g);
 			Add<ChangeLightColor>(New("Light", g.transform, 0, 8, 0), l => { Add<Light>(l.gameObject); l.colors = new[] { Color.red, Color.blue, Color.green }; });
 		}), 1);
-		Pool(pools, "Ramp", Element("Ramp", g =>
+		Pool(pools, "Ramp", Passed("Ramp", g =>
 		{
 			Box(g, 6, 1, 6, true);
 			Add<ChangePlayerVelocityOnTrigger>(g, c => c.clip = Clip("ramp"));
 			Add<InitResetTransform>(g);
 		}), 3);
-		Pool(pools, "Ammo", Element("Ammo", g =>
+		Pool(pools, "Ammo", Passed("Ammo", g =>
 		{
 			Tag(Box(g, 12, 8, 12, true), "Ammo");
 			Add<SelfRotate>(New("Box", g.transform, 0, 1, 0), r => r.vel = new Vector3(0, 90, 0));
 			Add<TapAllwaysVertical>(New("TapMarker", g.transform, 0, 3, 0));
-		}), 4);
+		}), 4, PoolExceededMode.ReUse);
 	}
 
-	/// <summary>A generated element that goes back to the pool once out of view.</summary>
-	static GameObject Element(string name, Action<GameObject> build)
+	/// <summary>A generated element that goes back to the pool once out of view: its points stand on the edges of its size,
+	/// at the corners and midpoints, so one of them is in view while the skier is on it.</summary>
+	static GameObject Element(string name, float size, Action<GameObject> build)
 	{
 		GameObject go = New(name);
 		build(go);
-		Add<DespawnOutOfFrustrumPoints>(go, d => d.Points = new[] { New("P1", go.transform, -5, 0, -5).transform, New("P2", go.transform, 5, 0, 5).transform });
+		List<Transform> points = new List<Transform>();
+		for (int i = -1; i <= 1; i++)
+			for (int j = -1; j <= 1; j++)
+				if (i != 0 || j != 0) points.Add(New("P", go.transform, i * size / 2, 0, j * size / 2).transform);
+		Add<DespawnOutOfFrustrumPoints>(go, d => d.Points = points.ToArray());
+		return go;
+	}
+
+	/// <summary>A generated element that lies ahead beyond the view: it goes back to the pool once the skier has passed it.</summary>
+	static GameObject Passed(string name, Action<GameObject> build)
+	{
+		GameObject go = New(name);
+		build(go);
+		Add<DespawnZThreshold>(go);
 		return go;
 	}
 
 	/// <summary>An element that the skier or a follower knocks flying.</summary>
 	static GameObject Body(string name, Action<GameObject> build)
 	{
-		return Element(name, g =>
+		return Element(name, 2, g =>
 		{
 			Add<Rigidbody>(g);
 			Box(g, 2, 2, 2);
@@ -477,7 +492,7 @@ public static class Scenes
 		if (history) Add<FollowHistory>(paco);
 		else Add<FollowPlayer>(paco);
 		Add<ExplodePaco>(paco, e => e.explodeSound = Clip("paco"));
-		Add<CheckDistanceToSkier>(paco, c => c.explosionPrefab = Explosion("SecondChance", 60));
+		Add<CheckDistanceToSkier>(paco, c => { c.explosionPrefab = Explosion("SecondChance", 60); c.despawnTreshold = 500; });
 		Add<Enemy>(paco);
 		Add<InitResetRigidbody>(paco);
 		GameObject graphic = New("Graphic", paco.transform);

@@ -1,4 +1,4 @@
-// One test a job of the game (/work/shared/JOBS.md), through the example's scenes on the engine stand-in.
+// One test a job of the game (../shared/JOBS.md), through the example's scenes on the engine stand-in.
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -91,8 +91,11 @@ public class JobTests : GameTest
 		Assert.Equal(new[] { 680, 780 }, new[] { loader.width, loader.height });
 		Assert.Equal(new[] { 1f, 0f }, new[] { loader.alpha, Alpha("Container Home") });
 		Assert.Null(Find("LoaderStandard"));
-		Run(1.2f);
-		Assert.Equal(0, loader.alpha);
+		UISprite bar = loader.transform.Find("Bar").GetComponent<UISprite>();
+		Run(0.5f);
+		Assert.InRange(bar.fillAmount, 0.3f, 0.7f);
+		Run(0.7f);
+		Assert.Equal(new[] { 0f, 1f }, new[] { loader.alpha, bar.fillAmount });
 		Assert.InRange(music.volume, 0.01f, 0.9f);
 		Assert.Equal("Container Home", logo.parent.name);
 		Run(1);
@@ -255,6 +258,7 @@ public class JobTests : GameTest
 		Assert.Contains(sign.GetComponent<TextMesh>().text, g.cityNamesGenerator.cityNames);
 		Tap(new Vector2(240, 400));
 		Assert.False(sign.activeSelf);
+		Assert.False(Place("Tree", Skier.position + new Vector3(0, 0, 300)).activeSelf);
 		Click("Play");
 		Run(9);
 		Assert.Null(Find("StartExplosion2"));
@@ -278,9 +282,11 @@ public class JobTests : GameTest
 		GameObject house = Place("House", s + new Vector3(0, 0, -100));
 		Assert.InRange(house.transform.Find("Collider").localEulerAngles.y, 175, 185);
 		Assert.Equal(20, house.transform.Find("Roof").eulerAngles.x, 1);
+		// The pool is full: it takes back no follower in use, until one goes back.
+		Assert.Null(SmartPool.Spawn("Paco"));
+		SmartPool.Despawn(Active("Paco")[0]);
 		GameObject paco = Place("Paco", s + new Vector3(0, 0, 30));
 		Assert.True(paco.GetComponent<FakeSlope>().slopeSpeed >= 11 + g.skierPhysicsProperties.distance / 100 - 1);
-		Assert.False(Place("Tree", s + new Vector3(0, 0, 300)).activeSelf);
 		Assert.False(Place("Chunk", s + new Vector3(0, 0, 600)).activeSelf);
 	}
 
@@ -310,9 +316,11 @@ public class JobTests : GameTest
 		Assert.False(tree.GetComponent<SnowedTree>().snowElements[0].enabled);
 		Assert.NotEqual(0, tree.transform.eulerAngles.z);
 		Assert.StartsWith("tree-", Track(3).clip.name);
-		GameObject tire = Place("Tire", Skier.position);
+		Vector3 v = Skier.rigidbody.velocity;
+		GameObject tire = Place("Tire", Skier.position + new Vector3(1, 0, 0));
 		Run(0.1f);
 		Assert.Single(tire.audio.oneShots);
+		Assert.InRange((Skier.rigidbody.velocity - v).magnitude, 7, 13);
 		Place("Snowbank", Skier.position);
 		Run(0.02f);
 		Assert.True(Skier.rigidbody.velocity.magnitude < 1);
@@ -491,7 +499,10 @@ public class JobTests : GameTest
 		Host.LoadScene("Intro");
 		Transform rig = Find("IntroRig").transform, frank = Find("Frank").transform;
 		Camera intro = Find<Camera>("CameraIntro");
-		Run(5);
+		AudioSource wind = Find<AudioSource>("Wind");
+		Run(0.5f);
+		Assert.InRange(wind.volume, 0.3f, 0.7f);
+		Run(4.5f);
 		Assert.InRange(rig.position.z, 7, 29);
 		Assert.True(frank.position.z < -2);
 		Run(5.5f);
@@ -512,6 +523,7 @@ public class JobTests : GameTest
 		Host.LoadScene("Intro");
 		Run(1);
 		Tap(new Vector2(240, 400));
+		Assert.InRange(Find<AudioSource>("Wind").volume, 0.7f, 0.95f);
 		Run(1.1f);
 		Assert.Equal("Game", Application.loadedLevelName);
 		Host.LoadScene("Trailer");

@@ -197,15 +197,15 @@ public class RuleTests : GameTest
 	{
 		HomeWith(0);
 		GameObject lake = Spawn("Lake", Skier(25, -60));
-		List<GameObject> police = new List<GameObject> { Spawn("Paco", Skier(25, -60)) };
+		GameObject paco = Spawn("Paco", Skier(25, -60));
 		Run(0.1f);
-		Assert.Equal(1, police[0].GetComponent<SkierPhysicsProperties>().onIce);
-		for (int i = 1; i < 8; i++) police.Add(Spawn("Paco", Skier(-60 - 3 * i, -60)));
-		// The pool is full, so the ninth takes back the oldest, still standing on the ice.
-		Assert.Same(police[0], Spawn("Paco", Skier(-30, -100)));
-		Assert.Equal(0, police[0].GetComponent<SkierPhysicsProperties>().onIce);
+		Assert.Equal(1, paco.GetComponent<SkierPhysicsProperties>().onIce);
+		// Back in the pool while still standing on the ice, it gets no exit; the next spawn takes it again.
+		SmartPool.Despawn(paco);
+		Assert.Same(paco, Spawn("Paco", Skier(-30, -100)));
+		Assert.Equal(0, paco.GetComponent<SkierPhysicsProperties>().onIce);
 		Run(0.1f);
-		Assert.Equal(0, police[0].GetComponent<SkierPhysicsProperties>().onIce);
+		Assert.Equal(0, paco.GetComponent<SkierPhysicsProperties>().onIce);
 		Assert.True(lake.activeSelf);
 	}
 
@@ -267,10 +267,29 @@ public class RuleTests : GameTest
 	}
 
 	[Fact]
+	public void ElementsStayUntilTheSkierHasLeftOrPassedThem()
+	{
+		RunWith(1, "weapon-0-bought", "weapon-0-selected", "upgrade-0-bought");
+		// The first pickup of a dynamite launch and a casual ramp, both beyond the view.
+		GameObject ammo = GameObject.FindGameObjectWithTag("Ammo"), ramp = Spawn("Ramp", Skier(0, -510));
+		Ride(1, ramp);
+		Assert.True(ammo.activeSelf && ramp.activeSelf);
+		ramp.transform.position = Skier(0, 310);
+		Run(0.5f);
+		Assert.False(ramp.activeSelf);
+		// The skier at a corner of a lake, far from its middle.
+		GlobalStuff g = RunWith(4);
+		GameObject lake = Spawn("Lake", Skier(-14, 14));
+		Ride(1, lake);
+		Assert.True(lake.activeSelf);
+		Assert.Equal(1, g.skierPhysicsProperties.onIce);
+	}
+
+	[Fact]
 	public void FollowerGoesBackToThePoolOnlyFarFromTheSkier()
 	{
 		GlobalStuff g = HomeWith(0);
-		GameObject kept = Spawn("Paco", Skier(0, 290)), gone = Spawn("Paco", Skier(0, 310));
+		GameObject kept = Spawn("Paco", Skier(0, 490)), gone = Spawn("Paco", Skier(0, 510));
 		Run(0.1f);
 		Assert.True(kept.activeSelf);
 		Assert.False(gone.activeSelf);
