@@ -71,7 +71,7 @@ public class SkierTouch : MonoBehaviour {
 			        }
 			        
 			        if(Input.GetMouseButtonDown(1)){
-						CheckForShoot(Input.GetTouch(1).position);
+						CheckForShoot(Input.touchCount > 1 ? (Vector3)Input.GetTouch(1).position : Input.mousePosition);
 					}
 			    }
 		    }else{

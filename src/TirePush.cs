@@ -25,7 +25,7 @@ public class TirePush : MonoBehaviour
 		{
 			Vector3 forceDirection = other.transform.position - myTransform.position;
 			Vector3 finalForce = new Vector3(forceDirection.normalized.x, 0f, forceDirection.normalized.z*0.5f);
-			other.rigidbody.AddRelativeForce(finalForce*forceAmplifier);
+			other.rigidbody.AddForce(finalForce*forceAmplifier);
 			
 			// Pitch varies 0.8–1.2 per hit. pinballSounds must not be empty.
 			audioSource.pitch = RandomExt.RandomFloatBetween(0.8f, 1.2f);

@@ -316,11 +316,12 @@ public class JobTests : GameTest
 		Assert.False(tree.GetComponent<SnowedTree>().snowElements[0].enabled);
 		Assert.NotEqual(0, tree.transform.eulerAngles.z);
 		Assert.StartsWith("tree-", Track(3).clip.name);
+		Skier.rotation = Quaternion.Euler(0, 90, 0);
 		Vector3 v = Skier.rigidbody.velocity;
 		GameObject tire = Place("Tire", Skier.position + new Vector3(1, 0, 0));
 		Run(0.1f);
 		Assert.Single(tire.audio.oneShots);
-		Assert.InRange((Skier.rigidbody.velocity - v).magnitude, 7, 13);
+		Assert.InRange(v.x - Skier.rigidbody.velocity.x, 7, 13);
 		Place("Snowbank", Skier.position);
 		Run(0.02f);
 		Assert.True(Skier.rigidbody.velocity.magnitude < 1);
