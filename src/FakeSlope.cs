@@ -36,16 +36,16 @@ public class FakeSlope : MonoBehaviour {
                 float angle = -myTransform.rotation.eulerAngles.y;
                 // Square root of the cosine of the heading: 1 when facing straight down the slope,
                 // falling toward 0 when side-on.
-                float mutilil=Mathf.Pow(Mathf.Abs(Mathf.Cos(angle*Mathf.Deg2Rad)), 0.5f);
+                float efficiency=Mathf.Pow(Mathf.Abs(Mathf.Cos(angle*Mathf.Deg2Rad)), 0.5f);
                 // Values below 0.3 (about 85° or more off the slope line) give no push, so a
                 // side-on body coasts.
-                if (mutilil < 0.3f)
+                if (efficiency < 0.3f)
                 {
-                    mutilil = 0;
+                    efficiency = 0;
                 }
                 if (!myRigibody.isKinematic)
                 {
-                    Vector3 force = -myTransform.forward * currentSlopeSpeed * mutilil;
+                    Vector3 force = -myTransform.forward * currentSlopeSpeed * efficiency;
                     // Only the horizontal part is applied, so gravity still owns the vertical
                     // motion.
                     myRigibody.velocity += new Vector3(force.x, 0, force.z) * Time.deltaTime * 4;
